@@ -92,6 +92,7 @@ public class MoreGamesManager : MonoBehaviour {
 			string thumbURL = node.SelectSingleNode ("thumbURL").InnerText;
 			string link = node.SelectSingleNode ("Link").InnerText;
 			moreGamesPanels [id - 1].transform.Find ("Text").GetComponent<Text> ().text = promoText;
+			moreGamesPanels [id - 1].GetComponent<Button> ().onClick.RemoveAllListeners ();
 			moreGamesPanels [id - 1].GetComponent<Button> ().onClick.AddListener (() => goPromoGame(link));
 			StartCoroutine (setThumb (id-1, thumbURL));
 
