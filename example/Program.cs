@@ -1,4 +1,4 @@
-// The start: does Unity's part, a scene of panels for the manager, then clicks each panel.
+// The start: does Unity's part, a scene of panels, then clicks each panel.
 using UnityEngine;
 using UnityEngine.UI;
 public static class Program {

@@ -107,6 +107,7 @@ public class MoreGamesManager : MonoBehaviour {
 		WWW www = new WWW (thumbURL);
 		Debug.Log ("loading image "+www.progress);
 		yield return www;
+		if (www.error != null) yield break;
 		Debug.Log ("image loading..");
 		moreGamesPanels [index].transform.Find ("Image").GetComponent<RawImage> ().texture = www.texture;
 		moreGamesPanels [index].GetComponent<CanvasGroup> ().alpha = 1;
